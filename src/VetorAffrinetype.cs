@@ -1,0 +1,18 @@
+using HalconDotNet;
+using VisionCore.Bases.EnumCore;
+using VisionCore.Bases.FormCore;
+using VisionCore.Core.Method;
+using VisionCore.Helpers;
+
+namespace ZenviNo
+{
+    /// <summary>
+    /// Members take implicit values 0, 1, 2; reordering renumbers them.
+    /// </summary>
+    enum VetorAffrinetype
+    {
+        PointtoPoint,
+        PointAtoPointA,
+        CenterPoint
+    }
+}
