@@ -1,8 +1,4 @@
 using HalconDotNet;
-using VisionCore.Bases.EnumCore;
-using VisionCore.Bases.FormCore;
-using VisionCore.Core.Method;
-using VisionCore.Helpers;
 
 namespace ZenviNo
 {
