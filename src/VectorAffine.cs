@@ -142,16 +142,17 @@ namespace ZenviNo
             }
             catch
             {
-                // One failed link stops all later links from being read, and those fields keep
-                // their previous values; ExeModule still goes on and returns true.
+                // One failed link stops all later links from being read; the error is passed on, so
+                // ExeModule transforms no stale inputs and returns false.
                 UI_Out.M_instance.Output("获取对象失败", Color.Red);
+                throw;
             }
         }
 
 
         /// <summary>
-        /// Returns true when the module is disabled, and also after a GetImage failure, because
-        /// GetImage handles its own errors; only a HALCON or UI exception returns false.
+        /// Returns true when the module is disabled; a failed link, a HALCON or UI exception
+        /// returns false.
         /// </summary>
         public override bool ExeModule()
         {

@@ -91,8 +91,9 @@ namespace ZenviNo
             foreach (string name in new[] { "无此输出", "Match.Count" })
             {
                 panel.linkControls5.Link(name);
-                Assert.True(tool.ExeModule());
+                Assert.False(tool.ExeModule());
                 Assert.Equal(1.0, tool.intputpointx);
+                Assert.Equal("7.0000", UI_VectorAffine.Instance.cTextBox2.TextStr);
             }
             Assert.Equal(2, Regex.Matches(output.ToString(), "获取对象失败").Count);
         }
