@@ -1,5 +1,3 @@
-using HalconDotNet;
-
 namespace ZenviNo
 {
     /// <summary>
