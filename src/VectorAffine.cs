@@ -46,7 +46,7 @@ namespace ZenviNo
         internal double outputpointx = 0;
         internal double outputpointy = 0;
         /// <summary>
-        /// Not serialized; rebuilt lazily in GetImage.
+        /// Not serialized; rebuilt lazily in GetInputs.
         /// </summary>
         [NonSerialized] Cthread unitCell;
         HHomMat2D HHomMat2D = new HHomMat2D();
@@ -57,7 +57,7 @@ namespace ZenviNo
         /// </summary>
         HImage hOutImage;
 
-        internal void GetImage()
+        internal void GetInputs()
         {
             try
             {
@@ -160,7 +160,7 @@ namespace ZenviNo
             {
                 if (ModuleParam.IsUse)
                 {
-                    GetImage();
+                    GetInputs();
                     switch (VetorAffrinetype)
                     {
                         // CenterPoint computes nothing, so the panel shows the outputs left over
