@@ -53,7 +53,7 @@ namespace ZenviNo
         internal VetorAffrinetype VetorAffrinetype = VetorAffrinetype.PointtoPoint;
 
         /// <summary>
-        /// Holds no value in the code shown here; not serialized state used by ExeModule.
+        /// Never set or read; kept because saved tools hold it.
         /// </summary>
         HImage hOutImage;
 
@@ -151,8 +151,8 @@ namespace ZenviNo
 
 
         /// <summary>
-        /// Returns true when the module is disabled; a failed link, a HALCON or UI exception
-        /// returns false.
+        /// Returns true after a run and when the module is disabled; a failed link, a HALCON or UI
+        /// exception returns false.
         /// </summary>
         public override bool ExeModule()
         {
